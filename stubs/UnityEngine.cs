@@ -129,9 +129,10 @@ namespace UnityEngine {
 			=> Math.Abs(p.x - q.x) <= (a.x + b.x) / 2 + margin && Math.Abs(p.y - q.y) <= (a.y + b.y) / 2 + margin;
 		// The first box, triggers too, met in hundredths of the line.
 		public static RaycastHit2D Linecast(Vector2 start, Vector2 end){
+			var boxes = Boxes();
 			for (float t = 0; t <= 1; t += 0.01f){
 				Vector3 p = (Vector3)(start * (1 - t)) + end * t;
-				var c = Boxes().Find(c => Near(p, default, c.transform.position, c.size));
+				var c = boxes.Find(c => Near(p, default, c.transform.position, c.size));
 				if (c != null) return new RaycastHit2D { collider = c };
 			}
 			return default;
