@@ -1,4 +1,4 @@
-// The host's part, and no more: it builds the scene that the editor would hold, runs a frame a
+// The host's part: it builds the scene that the editor would hold, runs a frame a
 // line of input (a, d: Horizontal -1, +1; w: Jump; space: Fire1) and the hit clip's event.
 using System;
 using UnityEngine;

@@ -17,7 +17,7 @@ public class Trigger : MonoBehaviour {
 		// Any collider lying on the line from start to end counts as a hit.
 		RaycastHit2D hit = Physics2D.Linecast (start.position, end.position);
 		if (hit) {
-			if(hit.collider.tag == "cow"){
+			if(hit.collider.tag == "cow" && varmistin){
 				gameObject.audio.clip =osuma;
 				gameObject.audio.Play ();
 				cow cow = hit.collider.gameObject.GetComponent<cow>();
@@ -30,10 +30,11 @@ public class Trigger : MonoBehaviour {
 					else{
 						cow.startle(-1);
 					}
+					varmistin = false;
 				}
 			}
 		}
-		else if(!hit){
+		else if(!hit && varmistin){
 			gameObject.audio.clip = ohi;
 			gameObject.audio.Play ();
 			varmistin = false;

@@ -16,7 +16,7 @@ public class cow : MonoBehaviour {
 	bool oikealle;
 	public Vector3 positio;
 	protected Animator anim;
-	float varmistaja;
+	float varmistaja = 1;
 	public AudioClip jotakin;
 
 	// Use this for initialization

@@ -30,7 +30,7 @@ namespace UnityEngine {
 		public static void Log(object message){ Console.WriteLine(message); }
 	}
 	public static class Time {
-		public static float deltaTime = 0.02f, fixedDeltaTime = 0.02f; // one step a frame
+		public static float deltaTime = 0.02f, fixedDeltaTime = 0.02f;
 	}
 	public static class Input {
 		// Set by the host; a press in down lasts one frame.

@@ -2,7 +2,6 @@ using UnityEngine;
 using Xunit;
 using static Program;
 
-// One test a job, through the example's scene and the stand-in's player loop.
 public class Jobs {
 	static Rigidbody2D Body(GameObject o) => o.GetComponent<Rigidbody2D>();
 	static float X(GameObject o) => o.transform.position.x;
@@ -36,12 +35,12 @@ public class Jobs {
 		Assert.False(pelaaja.GetComponent<Animator>().GetBool("hit") || t.enabled);
 	}
 
-	static cow SwingAt(float x, string turn){
+	static cow SwingAt(float x, string turn, string swing = " "){
 		Build();
 		Step(turn);
 		pelaaja.transform.position = new Vector3(x, 1, 0);
 		Body(pelaaja).velocity = default;
-		Frames(2, " ");
+		Frames(3, swing);
 		return lehmä.GetComponent<cow>();
 	}
 
@@ -49,6 +48,7 @@ public class Jobs {
 		var c = SwingAt(1.5f, "");
 		Assert.True(pelaaja.audio.clip.name == "osuma" && c.karkuun && c.suunta == 1);
 		Assert.Equal(-1, SwingAt(4.5f, "a").suunta);
+		Assert.True(SwingAt(1.5f, "", "w ").rigidbody2D.velocity.y < 6); // one startle a swing
 		c = SwingAt(-3, "");
 		Assert.True(pelaaja.audio.clip.name == "ohi" && !pelaaja.GetComponent<Trigger>().varmistin && !c.karkuun);
 	}
@@ -59,7 +59,7 @@ public class Jobs {
 		var c = lehmä.GetComponent<cow>();
 		c.startle(1);
 		Step("");
-		Assert.True(!c.isgrounded && lehmä.GetComponent<Animator>().GetBool("run"));
+		Assert.True(!c.isgrounded && lehmä.GetComponent<Animator>().GetBool("run") && lehmä.transform.localScale.x > 0);
 		Frames(70);
 		float x = X(lehmä);
 		Frames(50);
